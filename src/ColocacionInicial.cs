@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class ColocacionInicial : MonoBehaviour 
+{
+   // Start is called before the first frame update
+    void Start()
+    {
+        transform.position = GameObject.FindGameObjectWithTag("Respawn").transform.position;
+        
+    }
+    /// <summary>
+    /// Also runs on every re-enable, returning the object to the Respawn-tagged object.
+    /// </summary>
+    private void OnEnable()
+    {
+        transform.position = GameObject.FindGameObjectWithTag("Respawn").transform.position;
+    }
+
+}

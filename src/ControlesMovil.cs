@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ControlesMovil : MonoBehaviour
+{
+
+    public ControlesMovil()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no members; attaching it adds no behaviour.
+/// </summary>
+public class Morir : MonoBehaviour
+{
+}
