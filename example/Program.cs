@@ -61,16 +61,18 @@ public static class Host
 
     static void Click(string[] w, string label)
     {
-        bool atPoint = w.Length == 3 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
-            & float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y);
+        Vector3? point = null;
+        if (w.Length == 3 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+            && float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+            point = new Vector3(x, y, 0);
         foreach (var g in Engine.Active())
         {
             var button = g.GetComponent<Button>();
             var toggle = g.GetComponent<Toggle>();
             if (button == null && toggle == null) continue;
-            bool match = atPoint
+            bool match = point != null
                 ? g.transform.parent != null && g.transform.parent.GetComponent<GridLayoutGroup>() != null
-                  && Vector3.Magnitude(g.transform.position - new Vector3(Number(w[1]), Number(w[2]), 0)) < 0.5f
+                  && Vector3.Magnitude(g.transform.position - point.Value) < 0.5f
                 : g.name == label || g.GetComponentInChildren<Text>()?.text == label;
             if (!match) continue;
             try
