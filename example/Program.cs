@@ -11,9 +11,13 @@ public static class Host
     public static void Main(string[] args)
     {
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
-        Start(args.Length > 0 ? args[0] : "Menu", args.Length > 1 ? Enum.Parse<RuntimePlatform>(args[1]) : RuntimePlatform.LinuxPlayer);
+        int width = Array.IndexOf(args, "-screen-width"), height = Array.IndexOf(args, "-screen-height");
+        if (width >= 0) Screen.width = int.Parse(args[width + 1]);
+        if (height >= 0) Screen.height = int.Parse(args[height + 1]);
+        Start(args.Length > 0 ? args[0] : "Menu", args.Length > 1 && !args[1].StartsWith("-") ? Enum.Parse<RuntimePlatform>(args[1]) : RuntimePlatform.LinuxPlayer);
         string line;
         while (!Application.quitting && (line = Console.ReadLine()) != null && Run(line)) { }
+        if (!Application.quitting) Application.Quit();
     }
 
     /// <summary>Loads the scene on the platform and runs its first frame.</summary>
@@ -95,7 +99,11 @@ public static class Host
         if (g == null) Console.WriteLine("not found: " + name);
         else if (g.GetComponent<InputField>() != null) g.GetComponent<InputField>().text = value;
         else if (g.GetComponent<Scrollbar>() != null) g.GetComponent<Scrollbar>().value = Number(value);
-        else if (g.GetComponent<Dropdown>() is Dropdown d) d.value = int.TryParse(value, out int i) ? i : d.options.IndexOf(value);
+        else if (g.GetComponent<Dropdown>() is Dropdown d)
+        {
+            if (int.TryParse(value, out int i) || (i = d.options.IndexOf(value)) >= 0) d.value = i;
+            else Console.WriteLine("no option: " + value);
+        }
         else Console.WriteLine("nothing to set: " + name);
     }
 

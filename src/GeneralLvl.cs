@@ -140,14 +140,6 @@ public class GeneralLvl : MonoBehaviour
                     objetoACrear.transform.SetParent(padre.transform);
                 
 
-                    // Only one MonoBehaviour on the placed object is disabled. Any others keep
-                    // running.
-                    if (objetoACrear.GetComponent<MonoBehaviour>())
-                    {
-                        objetoACrear.GetComponent<MonoBehaviour>().enabled = false;
-
-                        
-                    }
 
                 
 

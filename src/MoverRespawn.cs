@@ -57,6 +57,7 @@ public class MoverRespawn : MonoBehaviour
             // isInitialRespawn in the scene.
             currentRespawn.SetInactive();
             SetActive();
+            other.GetComponent<Player>().setPosIni(transform.position);
         }
     }
 }

@@ -119,15 +119,12 @@ public class EditorTests : SceneTest
     public void CameraScrollbarMovesTheCameraAndTheTestRunFollowsThePlayer()
     {
         Load("Creacion");
-        Do("set CameraScrollbar 0.5");
-        Assert.Equal(10.5f, Pos("Main Camera").y);
-        Do("set CameraScrollbar 1");
-        Assert.Equal(16f, Pos("Main Camera").y);
-        Place(0, (3, 11));
-        Do("click Generar", "mouse 3 13", "click Probar", "wait 30");
-        Assert.Equal(12f, Pos("Main Camera").y);
-        Do("click Probar", "mouse 3 0", "click Probar", "wait 5");
+        Place(0, (0, 2), (1, 2), (2, 2), (3, 2), (4, 2), (5, 2), (6, 2), (7, 2), (8, 2));
+        Do("click Generar", "mouse 4 12", "wait 3", "click Probar", "wait 90");
+        Assert.Equal(new Vector3(4, 3, 0), Pos("Player"));
         Assert.Equal(5f, Pos("Main Camera").y);
+        Do("set CameraScrollbar 0.5", "wait 5");
+        Assert.Equal(10.5f, Pos("Main Camera").y);
     }
 
     [Fact]

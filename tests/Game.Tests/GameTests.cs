@@ -128,11 +128,13 @@ public class GameTests : SceneTest
         Do("axis Horizontal 1", "wait 14", "axis Horizontal 0");
         Assert.Equal(2, Count("Vidas", "IconoVida"));
         Do("wait 70");
-        Find("Player").transform.position = new Vector3(9, 3, 0);
+        var lvl = Find("Lvl").transform;
+        var enemigo = lvl.GetChild(lvl.childCount - 1);
+        Find("Player").transform.position = enemigo.position + new Vector3(0, 2, 0);
         Do("wait 12");
         Assert.Equal(2, Estado);
         Assert.Equal(2, Count("Vidas", "IconoVida"));
-        Assert.DoesNotContain("(9, 1, 0)", Show("Lvl"));
+        Assert.True(enemigo == null);
     }
 
     [Fact]
@@ -176,9 +178,9 @@ public class GameTests : SceneTest
     }
 
     [Fact]
-    public void LevelObjectsWorkInATestRun()
+    public void ThePlayedLevelsObjectsMoveAndShoot()
     {
-        TestRun((9, 1, 2), (10, 6, 6), (4, 7, 5), (5, 8, 5));
+        Play("9,1,0,0; 10,6,6,0; 4,7,5,0; 5,8,5,0;");
         float x = Pos("Player").x;
         var flips = new HashSet<bool>();
         var enemy = Find("4_Enemigo(Clone)").transform;
@@ -200,11 +202,13 @@ public class GameTests : SceneTest
     [Fact]
     public void ReboteLaunchesAndACheckpointBecomesTheRespawn()
     {
-        TestRun((11, 3, 3), (8, 6, 3));
-        Do("axis Horizontal 1", "wait 12");
+        Play("11,3,1,0; 3,11,1,0; 8,6,3,0;");
+        Do("axis Horizontal 1", "wait 10");
         Assert.Same(Find("11_Checkpoint(Clone)").GetComponent<MoverRespawn>(), MoverRespawn.currentRespawn);
         Assert.Contains("sprite RespawnInactivo", Show("1_Salida(Clone)"));
-        Do("axis Horizontal 0");
+        Do("wait 28", "axis Horizontal 0");
+        Assert.Equal(2, Count("Vidas", "IconoVida"));
+        Assert.Equal(new Vector3(3, 1, 0), Pos("Player"));
         Find("Player").transform.position = new Vector3(6, 6, 0);
         Do("wait 20");
         Assert.Equal(2, Estado);
