@@ -44,11 +44,11 @@ public class BorrarLvl : MonoBehaviour
         archivo = Directory.GetFiles(Config.rutaLevels + "/", "*" + Config.extension);
         foreach (string archivoEncontrado in archivo)
         {
-            // Cutting at the first '.' assumes the directory path contains no dots, otherwise the
-            // name is truncated.
-            aux = archivoEncontrado.Split('.');
-            aux = aux[0].Split('/');
-            DropOptions.Add(aux[aux.Length-1]);
+            // The name is the last '/' segment up to its first '.', so dots in the directory path
+            // are kept out of it.
+            aux = archivoEncontrado.Split('/');
+            aux = aux[aux.Length-1].Split('.');
+            DropOptions.Add(aux[0]);
         }
         lista.AddOptions(DropOptions);
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -69,11 +70,10 @@ public class CargarLvl : MonoBehaviour
                 if (objetoACrear != null)
                 {
                     Quaternion rot = Quaternion.identity;
-                    rot.eulerAngles = new Vector3(0, 0, float.Parse(partesFila[3]));
+                    rot.eulerAngles = new Vector3(0, 0, float.Parse(partesFila[3], CultureInfo.InvariantCulture));
 
-                    // x and y are parsed as integers, so rows with fractional positions throw
-                    // here.
-                    objetoACrear = Instantiate(objetoACrear, new Vector3(int.Parse(partesFila[1]), int.Parse(partesFila[2])), rot);
+                    // Saving writes x and y as floats with '.' decimals, so they are read the same way.
+                    objetoACrear = Instantiate(objetoACrear, new Vector3(float.Parse(partesFila[1], CultureInfo.InvariantCulture), float.Parse(partesFila[2], CultureInfo.InvariantCulture)), rot);
                     objetoACrear.transform.SetParent(padre.transform);
 
                     if (objetoACrear.GetComponent<MonoBehaviour>())
@@ -101,7 +101,12 @@ public class CargarLvl : MonoBehaviour
     //este bloque de codigo se ejecuta pulsando F12 
     private void CrearArchivoTemporal()
     {
-        
+        // The current map: one record per child of padre, named "<index>_...".
+        savedLvl.Clear();
+        foreach (Transform objetoEncontrado in padre.transform)
+        {
+            savedLvl.Add(new DatosJuego(int.Parse(objetoEncontrado.gameObject.name.Split('_')[0]), objetoEncontrado.position.x, objetoEncontrado.position.y, objetoEncontrado.rotation.eulerAngles.z));
+        }
 
         //creacion del archivo
         StreamWriter archivoTexto = File.CreateText(Application.dataPath + "/Resources/temp.smq");
@@ -109,7 +114,7 @@ public class CargarLvl : MonoBehaviour
         //guarda los objetos en el archivo con las posiciones y rotacion
         foreach (DatosJuego bloqueLevel in savedLvl)
         {
-            archivoTexto.WriteLine(bloqueLevel.getNBloque() + "," + bloqueLevel.getposX() + "," + bloqueLevel.getposY() + "," + bloqueLevel.getRotZ() + ";");
+            archivoTexto.WriteLine(bloqueLevel.getNBloque() + "," + bloqueLevel.getposX().ToString(CultureInfo.InvariantCulture) + "," + bloqueLevel.getposY().ToString(CultureInfo.InvariantCulture) + "," + bloqueLevel.getRotZ().ToString(CultureInfo.InvariantCulture) + ";");
         }
         
         archivoTexto.Close();

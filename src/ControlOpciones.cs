@@ -42,11 +42,11 @@ public class ControlOpciones : MonoBehaviour {
 
     void Start () {
 
-        // On mobile the buttons are shown and the player's flag is set from visibleButtons, which
-        // nothing here sets true.
+        // On mobile the buttons are shown and the player's flag is set from visibleButtons.
         if (controlBotones != null && Application.isMobilePlatform)
         {
             controlBotones.SetActive(true);
+            visibleButtons = true;
             GameObject.FindGameObjectWithTag(Config.tagPlayer).GetComponent<Player>().setExisteBotones(visibleButtons);
         }
     }

@@ -31,9 +31,8 @@ public class CreacionBloque : MonoBehaviour
         // choose the block.
         numero = canvas.GetComponent<ListaBotonesCreacion>().getNbloque();
         Collider[] objetoEncontrado = Physics.OverlapSphere(transform.localPosition, .3f);
-        // Only the first collider found is checked, so the player blocks the change only when it
-        // is returned first.
-        if ( objetoEncontrado.Length >0 && objetoEncontrado[0].gameObject.tag==Config.tagPlayer)
+        // The cell is left as it is when any collider found belongs to the player.
+        if ( System.Array.Exists(objetoEncontrado, col => col.gameObject.tag==Config.tagPlayer))
         {
             return;
         }

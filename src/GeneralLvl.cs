@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -78,8 +79,14 @@ public class GeneralLvl : MonoBehaviour
             Destroy(child.gameObject);
         }
 
-        // The integer Random.Range excludes the maximum, so the index is 0..Count-1. At least one
-        // saved level must have been found.
+        // With no saved level found, the starting level is built again.
+        if (lista.Count == 0)
+        {
+            Cargar(Config.nombreArchivoCero);
+            return;
+        }
+
+        // The integer Random.Range excludes the maximum, so the index is 0..Count-1.
         numeroAleatorio = UnityEngine.Random.Range(0, lista.Count()); //coge un numero que esta en de numero de archivos
         nombreArchivo = lista[numeroAleatorio]; //guarda el nombre del archivo cojido con el numero
 
@@ -109,9 +116,11 @@ public class GeneralLvl : MonoBehaviour
 
             StreamReader reader = new StreamReader(ruta);
             // Entries are separated by ';' and each holds "block,x,y,angle". For example,
-            // "3,10,2,90" places block 3 at (10,2) turned 90 degrees around z. x and y must be
-            // integers.
+            // "3,10,2,90" places block 3 at (10,2) turned 90 degrees around z. x and y are
+            // numbers with '.' decimals.
             elementos = reader.ReadToEnd().Split(';'); //lee el documento y hace un array donde pone cada elemento separado por ;
+            reader.Close();
+            file.Close();
         }
 
         foreach (string elemento in elementos) //lee cada elemento
@@ -135,8 +144,8 @@ public class GeneralLvl : MonoBehaviour
                 if (objetoACrear != null)
                 {
                     Quaternion qto = Quaternion.identity;
-                    qto.eulerAngles = new Vector3(0, 0, float.Parse(datos[3]));
-                    objetoACrear = Instantiate(objetoACrear, new Vector3(Int32.Parse(datos[1]), Int32.Parse(datos[2])), qto); //con los datos del array crea el objeto, en la posicion y movimiento necesarios
+                    qto.eulerAngles = new Vector3(0, 0, float.Parse(datos[3], CultureInfo.InvariantCulture));
+                    objetoACrear = Instantiate(objetoACrear, new Vector3(float.Parse(datos[1], CultureInfo.InvariantCulture), float.Parse(datos[2], CultureInfo.InvariantCulture)), qto); //con los datos del array crea el objeto, en la posicion y movimiento necesarios
                     objetoACrear.transform.SetParent(padre.transform);
                 
 

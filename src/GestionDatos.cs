@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using System.IO;
 using UnityEngine.UI;
@@ -101,8 +102,8 @@ public class GestionDatos : MonoBehaviour
     private bool ComprobacionSimbolos(string texto)
     {
         // These characters are rejected because ';' and ',' separate rows and fields, '.' breaks
-        // name extraction and the rest are awkward in file names.
-        string simbolos = "()[]\\;:,<>. ";
+        // name extraction, '/' makes a subfolder and the rest are awkward in file names.
+        string simbolos = "()[]\\/;:,<>. ";
         bool existe = false;
         for (int i = 0; i < simbolos.Length; i++)
         {
@@ -137,9 +138,9 @@ public class GestionDatos : MonoBehaviour
             string[] auxNombre = objetoEncontrado.gameObject.name.Split('_');
             archivoTexto.WriteLine(
                 int.Parse(auxNombre[0])//leemos el nombre del bloque
-                + "," + objetoEncontrado.transform.position.x
-                + "," + objetoEncontrado.transform.position.y
-                + "," + objetoEncontrado.transform.rotation.eulerAngles.z 
+                + "," + objetoEncontrado.transform.position.x.ToString(CultureInfo.InvariantCulture)
+                + "," + objetoEncontrado.transform.position.y.ToString(CultureInfo.InvariantCulture)
+                + "," + objetoEncontrado.transform.rotation.eulerAngles.z.ToString(CultureInfo.InvariantCulture)
             + ";");
         }
         archivoTexto.Close();
@@ -254,11 +255,11 @@ public class GestionDatos : MonoBehaviour
 
     private void LeerArchivo(string ruta)
     {
-        // Splitting at the first '.' and last '/' assumes no dots in folders and '/' separators.
-        // Windows '\' paths keep the whole path as the name.
-        string[] partes = ruta.Split('.');
-        partes = partes[0].Split('/');
-        inputGuardar.text = partes[partes.Length - 1];
+        // The name is the last '/' or '\' segment up to its first '.', so dots in folders are
+        // kept out of it.
+        string[] partes = ruta.Split('/', '\\');
+        partes = partes[partes.Length - 1].Split('.');
+        inputGuardar.text = partes[0];
 
         // Clears the current level before reading, so a failed read leaves the scene partly loaded
         // or empty.
@@ -294,11 +295,10 @@ public class GestionDatos : MonoBehaviour
                 if (objetoACrear != null)
                 {
                     Quaternion rot = Quaternion.identity;
-                    rot.eulerAngles = new Vector3(0, 0, float.Parse(partesFila[3]));
+                    rot.eulerAngles = new Vector3(0, 0, float.Parse(partesFila[3], CultureInfo.InvariantCulture));
 
-                    // x and y are parsed as integers, so files with fractional positions throw
-                    // here.
-                    objetoACrear = Instantiate(objetoACrear, new Vector3(int.Parse(partesFila[1]), int.Parse(partesFila[2])), rot);
+                    // Saving writes x and y as floats with '.' decimals, so they are read the same way.
+                    objetoACrear = Instantiate(objetoACrear, new Vector3(float.Parse(partesFila[1], CultureInfo.InvariantCulture), float.Parse(partesFila[2], CultureInfo.InvariantCulture)), rot);
                     objetoACrear.transform.SetParent(lvl.transform);
 
                     if (objetoACrear.GetComponent<MonoBehaviour>())
@@ -340,9 +340,9 @@ public class GestionDatos : MonoBehaviour
             string[] auxNombre = objetoEncontrado.gameObject.name.Split('_');
             archivoTexto.WriteLine(
                 int.Parse(auxNombre[0])//leemos el nombre del bloque
-                + "," + objetoEncontrado.transform.position.x
-                + "," + objetoEncontrado.transform.position.y
-                + "," + objetoEncontrado.transform.rotation.eulerAngles.z 
+                + "," + objetoEncontrado.transform.position.x.ToString(CultureInfo.InvariantCulture)
+                + "," + objetoEncontrado.transform.position.y.ToString(CultureInfo.InvariantCulture)
+                + "," + objetoEncontrado.transform.rotation.eulerAngles.z.ToString(CultureInfo.InvariantCulture)
             + ";");
         }
         archivoTexto.Close();

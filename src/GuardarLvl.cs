@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -49,9 +50,9 @@ public class GuardarLvl : MonoBehaviour
                 string[] auxNombre = objetoEncontrado.gameObject.name.Split('_');
                 archivoTexto.WriteLine(
                     int.Parse(auxNombre[0])//leemos el nombre del bloque
-                    + "," + objetoEncontrado.transform.position.x 
-                    + "," + objetoEncontrado.transform.position.y 
-                    + "," + objetoEncontrado.transform.rotation.eulerAngles.z 
+                    + "," + objetoEncontrado.transform.position.x.ToString(CultureInfo.InvariantCulture)
+                    + "," + objetoEncontrado.transform.position.y.ToString(CultureInfo.InvariantCulture)
+                    + "," + objetoEncontrado.transform.rotation.eulerAngles.z.ToString(CultureInfo.InvariantCulture)
                     + ";");
             }
             archivoTexto.Close();
@@ -87,9 +88,9 @@ public class GuardarLvl : MonoBehaviour
 
     private bool comprobacionSimbolos( string texto)
     {
-        // ';' and ',' are the file's separators, and '.' would cut the name when the list is read
-        // back.
-        string simbolos = "()[]\\;:,<>. ";
+        // ';' and ',' are the file's separators, '.' would cut the name when the list is read
+        // back, and '/' would make it a subfolder.
+        string simbolos = "()[]\\/;:,<>. ";
         bool existe = false;
         for (int i = 0; i < simbolos.Length; i++)
         {

@@ -26,14 +26,14 @@ public class MoverRespawn : MonoBehaviour
         {
             SetActive();
             spriteR.sprite = active;
-            spriteR.color = new Color(255, 255, 255, 50); //lo hace visible cuando esta activado
+            spriteR.color = new Color32(255, 255, 255, 50); //lo hace visible cuando esta activado
         }
     }
     
     //cuando esta activado se pone del color de fondo para que se camufle
     private void SetActive() {
         currentRespawn = this;
-        spriteR.color = new Color(255, 255, 255, 50);
+        spriteR.color = new Color32(255, 255, 255, 50);
         spriteR.sprite = active;
     }
 
@@ -41,7 +41,7 @@ public class MoverRespawn : MonoBehaviour
     private void SetInactive() {
         currentRespawn = null;
         spriteR.sprite = noActive;
-        spriteR.color = new Color(255, 255, 255, 255);
+        spriteR.color = new Color32(255, 255, 255, 255);
 
     }
 

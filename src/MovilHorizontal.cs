@@ -31,13 +31,12 @@ public class MovilHorizontal : MonoBehaviour
 
     public virtual void Update()
     {
-        // Direction is judged by the distance from the world origin, not by x. posTemp starts at
-        // zero.
-        if (Vector3.Magnitude(transform.position) < Vector3.Magnitude(posTemp))
+        // Direction is judged by x against the last frame's position. posTemp starts at zero.
+        if (transform.position.x < posTemp.x)
         {
             volviendo = true; //para saber cuando se esta moviendo a la izquierda
         }
-        else if (Vector3.Magnitude(transform.position) > Vector3.Magnitude(posTemp))
+        else if (transform.position.x > posTemp.x)
         {
             volviendo = false; //para saber cuanso se mueve a la derecha
         }

@@ -11,8 +11,7 @@ public class Player : MonoBehaviour {
     [Header ("Datos Player")]
     [SerializeField] private int maxVidas = 3;
     /// <summary>
-    /// Counts down from maxVidas; Update calls FullDie on every frame while it equals zero, and a
-    /// hit that skips past zero never triggers it.
+    /// Counts down from maxVidas; Update calls FullDie on every frame while it is zero or less.
     /// </summary>
     private int vidasActuales;
 
@@ -144,9 +143,9 @@ public class Player : MonoBehaviour {
     void Update()
     {
         
-        // Runs on every frame while at zero lives, so the lose sound and lose() repeat until
+        // Runs on every frame while at zero lives or less, so the lose sound and lose() repeat until
         // something stops the player.
-        if(vidasActuales == 0)
+        if(vidasActuales <= 0)
         {
             FullDie();
         }
@@ -198,6 +197,10 @@ public class Player : MonoBehaviour {
              xPos = Input.GetAxis(Config.controlHorizontal);
 
         yPos = Input.GetAxis(Config.controlVertical);
+
+        // A hit is left for ComprobarEstado to show in this LateUpdate.
+        if (estado == estadoPlayer.hit)
+            return;
 
         if (EstaEnSuelo())
         {
@@ -257,7 +260,8 @@ public class Player : MonoBehaviour {
         if (puedeChocar)
         {
             estado = estadoPlayer.hit;
-            // Damage is subtracted without a floor, so a damage of 2 with 1 life leaves -1.
+            // Damage is subtracted without a floor, so a damage of 2 with 1 life leaves -1, which
+            // Update also treats as no lives left.
             vidasActuales -= damage;
 
             ui.GetComponent<PlayerUI>().modificarVidaUI(vidasActuales);
@@ -344,8 +348,9 @@ public class Player : MonoBehaviour {
             //Estas chocando
             case estadoPlayer.hit:
                 playerAnimator.SetInteger(Config.nAnimacion, 4);
-                // Hit leaves the velocity as it was; only the animation changes until the state is
-                // restored.
+                // Hit leaves the velocity as it was; only the animation changes, and the state
+                // before the hit goes on from the next LateUpdate.
+                estado = lastEstado;
                 break;
 
         }

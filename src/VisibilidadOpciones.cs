@@ -53,6 +53,7 @@ public class VisibilidadOpciones : MonoBehaviour {
     {
         if (lastObjectActivate != null)
             lastObjectActivate.SetActive(true);
+        lastObjectActivate = null;
 
     }
 

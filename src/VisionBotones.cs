@@ -67,7 +67,7 @@ public class VisionBotones : MonoBehaviour
         }
 
         // The botones panel is hidden only when the toggled object has the same name as selecctor.
-        if (botones && boton && boton.name == selecctor.name)
+        if (botones && boton && selecctor && boton.name == selecctor.name)
         {
             botones.SetActive(false);
         }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -144,9 +145,16 @@ public class EditorTests : SceneTest
         Place(2, (5, 3));
         Place(3, (2, 2));
         Do("click Girar");
+        Place(4, (6, 6));
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Do("click Archivo", "click AbrirGuardar", "set InputGuardar nivel", "click Guardar");
         Assert.Contains("text \"Level saved\"", Show("Notificacion"));
-        Assert.Equal("1,1,3,0;\n2,5,3,0;\n3,2,2,90;\n", File.ReadAllText(Path.Combine(LevelsDir, "nivel.smq")));
+        Assert.Equal("1,1,3,0;\n2,5,3,0;\n3,2,2,90;\n4,6,6,0;\n", File.ReadAllText(Path.Combine(LevelsDir, "nivel.smq")));
+
+        Do("click Generar", "mouse 4 12", "click Probar", "wait 47", "set InputGuardar movil", "click Guardar", "click Probar");
+        Assert.Matches(@"\n4,5\.\d+,6,0;\n", File.ReadAllText(Path.Combine(LevelsDir, "movil.smq")));
+        Do("click AbrirCargar", "click movil");
+        Assert.InRange(Pos("4_Enemigo(Clone)").x, 5.1f, 5.3f);
     }
 
     [Theory]
@@ -167,7 +175,7 @@ public class EditorTests : SceneTest
     [Fact]
     public void TheListLoadsAndDeletesSavedLevels()
     {
-        WriteLevel("uno", "0,3,3,0; 1,4,4,0;");
+        WriteLevel("uno", "0,3,3,0; 1,4.5,4,0;");
         WriteLevel("dos", "2,6,6,0;");
         File.WriteAllBytes(Path.Combine(LevelsDir, "dos.png"), File.ReadAllBytes(Path.Combine(Application.dataPath, "Resources/Sprite/Idle/Idle_0.png")));
         Load("Creacion");
@@ -181,7 +189,8 @@ public class EditorTests : SceneTest
         Do("click uno");
         Assert.False(Visible("DatosLoad"));
         Assert.Contains("0_Suelo(Clone) [Nivel] (3, 3, 0)", Show("Lvl"));
-        Assert.Contains("1_Salida(Clone) [Respawn] (4, 4, 0)", Show("Lvl"));
+        Assert.Contains("1_Salida(Clone) [Respawn] (4.5, 4, 0)", Show("Lvl"));
+        Assert.Equal("uno", Field<InputField>(Find("Scripter").GetComponent<GestionDatos>(), "inputGuardar").text);
 
         Do("click AbrirBorrar", "click dos");
         Assert.False(File.Exists(Path.Combine(LevelsDir, "dos.smq")));

@@ -47,13 +47,19 @@ public class GameTests : SceneTest
     [Fact]
     public void TheMetaScoresAndBuildsASavedLevel()
     {
-        WriteLevel("uno", "0,0,3,0; 0,1,3,0; 0,2,3,0; 0,3,3,0; 0,4,3,0; 0,5,3,0; 1,2,4,0; 2,15,4,0;");
+        Load("Juego");
+        Do("wait 100", "axis Horizontal 1", "wait 60", "axis Horizontal 0", "wait 1");
+        Assert.Contains("text \"Level 1\"", Show("Puntuacion"));
+        Assert.Contains("1_Salida(Clone) [Respawn] (1, 1, 0)", Show("Lvl"));
+
+        WriteLevel("uno", "0,0,3,0; 0,1,3,0; 0,2,3,0; 0,3,3,0; 0,4,3,0; 0,5,3,0; 1,2,4,0; 2,15,4,0; 6,3.5,6,0;");
         Load("Juego");
         Do("wait 400");
         Assert.True(Pos("Limite").y > -5);
         Do("axis Horizontal 1", "wait 60", "axis Horizontal 0", "wait 1");
         Assert.Contains("text \"Level 1\"", Show("Puntuacion"));
         Assert.Contains("1_Salida(Clone) [Respawn] (2, 4, 0)", Show("Lvl"));
+        Assert.Contains("6_Vida(Clone) (3.5, 6, 0)", Show("Lvl"));
         Assert.DoesNotContain("(14, 1, 0)", Show("Lvl"));
         Assert.Equal(4, Pos("Player").y);
         Assert.InRange(Pos("Player").x, 2, 5);
@@ -110,7 +116,10 @@ public class GameTests : SceneTest
     public void PinchosCostALifeBlinkAndSendThePlayerBack()
     {
         Play("3,5,1,0;");
-        Do("axis Horizontal 1", "wait 14", "axis Horizontal 0");
+        Do("axis Horizontal 1");
+        for (int i = 0; i < 14 && Count("Vidas", "IconoVida") == 3; i++) Do("wait 1");
+        Assert.Equal(4, Estado);
+        Do("axis Horizontal 0");
         Assert.Equal(2, Count("Vidas", "IconoVida"));
         Assert.True(Pos("Player").x < 2);
         Assert.False(PlayerScript.getEstadoChocar());
@@ -169,7 +178,9 @@ public class GameTests : SceneTest
     {
         Play();
         Find("UI").GetComponent<PlayerUI>().sumarPuntuacion();
-        PlayerScript.SimpleDie(3);
+        PlayerScript.SimpleDie(2);
+        PlayerScript.setEstadoChocar(true);
+        PlayerScript.SimpleDie(2);
         Do("wait 1");
         Assert.Contains("text \"Score: 1 / Best score: 1\"", Show("Muerte"));
         Assert.Contains("puntuacion=1", File.ReadAllText(Path.Combine(dir, "PlayerPrefs.txt")));
