@@ -52,7 +52,7 @@ public class CambiarSprite : MonoBehaviour
         timer += Time.deltaTime;
         velocidad = rigidBody.velocity.y;
         //Idle Pj 
-        if(Input.GetAxis("Horizontal") == 0){
+        if(Input.GetAxis(Config.controlHorizontal) == 0){
              // While paused the grounded idle frame is not reapplied.
              if(controller.isGrounded && Time.timeScale != 0){
                  // Keeps the respawn and death frames on screen; otherwise idle[0] would replace
@@ -69,7 +69,7 @@ public class CambiarSprite : MonoBehaviour
         }
        
         // Frames advance only once timer reaches tcambioSprite; each step method resets timer.
-        if(Input.GetAxis("Horizontal") != 0 && timer >= tcambioSprite){
+        if(Input.GetAxis(Config.controlHorizontal) != 0 && timer >= tcambioSprite){
                 if(controller.isGrounded){
                     Movimiento();
                 }else{
@@ -94,11 +94,11 @@ public class CambiarSprite : MonoBehaviour
         spriteVersion += 1;
         timer = 0f;
 
-        if(Input.GetAxis("Horizontal") > 0){
+        if(Input.GetAxis(Config.controlHorizontal) > 0){
             // Rightward input sets flipX, so the sprite art faces left unflipped.
             spriteR.flipX = true;
         }
-        if(Input.GetAxis("Horizontal") < 0){
+        if(Input.GetAxis(Config.controlHorizontal) < 0){
              spriteR.flipX = false;
         }    
     }
@@ -111,10 +111,10 @@ public class CambiarSprite : MonoBehaviour
         spriteVersion += 1;
         timer = 0f;
 
-        if(Input.GetAxis("Horizontal") > 0){
+        if(Input.GetAxis(Config.controlHorizontal) > 0){
             spriteR.flipX = true;
         }
-        if(Input.GetAxis("Horizontal") < 0){
+        if(Input.GetAxis(Config.controlHorizontal) < 0){
              spriteR.flipX = false;
         }    
     }
@@ -126,10 +126,10 @@ public class CambiarSprite : MonoBehaviour
         spriteR.sprite = spritesBaj[spriteVersion];
         spriteVersion += 1;
         timer = 0f;
-        if(Input.GetAxis("Horizontal") > 0){
+        if(Input.GetAxis(Config.controlHorizontal) > 0){
             spriteR.flipX = true;
         }
-        if(Input.GetAxis("Horizontal") < 0){
+        if(Input.GetAxis(Config.controlHorizontal) < 0){
              spriteR.flipX = false;
         }    
     }

@@ -6,7 +6,7 @@ public class ColocacionInicial : MonoBehaviour
    // Start is called before the first frame update
     void Start()
     {
-        transform.position = GameObject.FindGameObjectWithTag("Respawn").transform.position;
+        transform.position = GameObject.FindGameObjectWithTag(Config.tagRespawn).transform.position;
         
     }
     /// <summary>
@@ -14,7 +14,7 @@ public class ColocacionInicial : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        transform.position = GameObject.FindGameObjectWithTag("Respawn").transform.position;
+        transform.position = GameObject.FindGameObjectWithTag(Config.tagRespawn).transform.position;
     }
 
 }

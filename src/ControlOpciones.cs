@@ -89,23 +89,23 @@ public class ControlOpciones : MonoBehaviour {
     //Guardar Datos
     public void guardarDatos()
     {
-        // The keys are swapped: music is stored under "efecto" and effects under "musica";
-        // abrirDatos reads them the same swapped way, so the values still line up.
-        PlayerPrefs.SetFloat("efecto", volMusic);
-        PlayerPrefs.SetFloat("musica", volEffect);
-        PlayerPrefs.SetFloat("idioma", (float)seleccionIdiomas.value);
+        // The stored keys are swapped: Config.prefMusica is "efecto" and Config.prefEffecto is
+        // "musica"; abrirDatos reads them through the same names, so the values still line up.
+        PlayerPrefs.SetFloat(Config.prefMusica, volMusic);
+        PlayerPrefs.SetFloat(Config.prefEffecto, volEffect);
+        PlayerPrefs.SetFloat(Config.prefIdioma, (float)seleccionIdiomas.value);
         PlayerPrefs.Save();
     }
 
     public void abrirDatos()
     {
-        // All three values load only when "efecto" exists, so the first run keeps the 0.5
+        // All three values load only when the music key exists, so the first run keeps the 0.5
         // defaults.
-        if (PlayerPrefs.HasKey("efecto"))
+        if (PlayerPrefs.HasKey(Config.prefMusica))
         {
-            volMusic = PlayerPrefs.GetFloat("efecto");
-            volEffect = PlayerPrefs.GetFloat("musica");
-            idioma = PlayerPrefs.GetFloat("idioma");
+            volMusic = PlayerPrefs.GetFloat(Config.prefMusica);
+            volEffect = PlayerPrefs.GetFloat(Config.prefEffecto);
+            idioma = PlayerPrefs.GetFloat(Config.prefIdioma);
         }
     }
 

@@ -61,7 +61,7 @@ public class GenerarPlayer : MonoBehaviour
     {
 
         // Does nothing unless at least one object is tagged Player.
-        if (GameObject.FindGameObjectsWithTag("Player").Length >= 1)
+        if (GameObject.FindGameObjectsWithTag(Config.tagPlayer).Length >= 1)
         {
             // The Player component being enabled means a test run is in progress, so this branch
             // stops it.

@@ -14,7 +14,7 @@ public class GestionFinal : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        if (other.tag == "Player") //solo hay colider en player cabeza, lo comprobamos
+        if (other.tag == Config.tagPlayer) //solo hay colider en player cabeza, lo comprobamos
         {
 
             //si no hemos printado el nivel generado tan solo en el menu ini, pasamos de nivel

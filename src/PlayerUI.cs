@@ -110,15 +110,15 @@ public class PlayerUI : MonoBehaviour {
         panelMuerte.SetActive(true);
 
         // Best score is stored as a float; a missing key reads as 0.
-        if (puntuacion > PlayerPrefs.GetFloat("puntuacion"))
+        if (puntuacion > PlayerPrefs.GetFloat(Config.prefPuntuacion))
         {
-            PlayerPrefs.SetFloat("puntuacion", puntuacion);
+            PlayerPrefs.SetFloat(Config.prefPuntuacion, puntuacion);
 
             PlayerPrefs.Save();
         }
            
 
-        maxPuntuacion = (int)PlayerPrefs.GetFloat("puntuacion");
+        maxPuntuacion = (int)PlayerPrefs.GetFloat(Config.prefPuntuacion);
 
         texto.text = scripter.GetComponent<Traduccion>().DarTraduccion("gam2")+": "+ puntuacion + "\r\n" + scripter.GetComponent<Traduccion>().DarTraduccion("gam3")+ ": "+ maxPuntuacion;
     }

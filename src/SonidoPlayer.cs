@@ -15,7 +15,7 @@ public class SonidoPlayer : MonoBehaviour {
         
         // Needs a CharacterController on the same object; the sound plays only on a grounded
         // press.
-        if (Input.GetButtonDown("Jump") && controller.isGrounded)
+        if (Input.GetButtonDown(Config.controlSalto) && controller.isGrounded)
         {
             source.PlayOneShot(jump, source.volume);
         }

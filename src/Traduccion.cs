@@ -38,7 +38,7 @@ public class Traduccion : MonoBehaviour {
         }
 
         //Idioma guardado
-        idioma = (idiomas)(int)PlayerPrefs.GetFloat("idioma");
+        idioma = (idiomas)(int)PlayerPrefs.GetFloat(Config.prefIdioma);
 
         BuscarTraduccion();
     }
