@@ -93,7 +93,7 @@ public class ControlOpciones : MonoBehaviour {
         // "musica"; abrirDatos reads them through the same names, so the values still line up.
         PlayerPrefs.SetFloat(Config.prefMusica, volMusic);
         PlayerPrefs.SetFloat(Config.prefEffecto, volEffect);
-        PlayerPrefs.SetFloat(Config.prefIdioma, (float)seleccionIdiomas.value);
+        PlayerPrefs.SetFloat(Config.prefIdioma, seleccionIdiomas.value);
         PlayerPrefs.Save();
     }
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 
 public class GeneralLvl : MonoBehaviour
@@ -47,7 +46,7 @@ public class GeneralLvl : MonoBehaviour
         {
             // Only files ending in Config.extension inside Config.rutaLevels are listed. A missing
             // folder throws, is logged, and leaves lista empty.
-            nombresArchivos = Directory.GetFiles(Config.rutaLevels + "/", "*" + Config.extension.ToString()); //buscar y coger la url de archivos con la extension
+            nombresArchivos = Directory.GetFiles(Config.rutaLevels + "/", "*" + Config.extension); //buscar y coger la url de archivos con la extension
 
             foreach (string nom in nombresArchivos) //a partir de cada direccion crea el archivo con los datos necesarios
             {
@@ -87,7 +86,7 @@ public class GeneralLvl : MonoBehaviour
         }
 
         // The integer Random.Range excludes the maximum, so the index is 0..Count-1.
-        numeroAleatorio = UnityEngine.Random.Range(0, lista.Count()); //coge un numero que esta en de numero de archivos
+        numeroAleatorio = UnityEngine.Random.Range(0, lista.Count); //coge un numero que esta en de numero de archivos
         nombreArchivo = lista[numeroAleatorio]; //guarda el nombre del archivo cojido con el numero
 
         // Rebuilds the path with the same folder and extension that were used for the search.

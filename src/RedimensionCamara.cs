@@ -8,7 +8,7 @@ public class RedimensionCamara : MonoBehaviour {
         // Letterboxes or pillarboxes the camera to keep 16:9. At 4:3, scaleheight is 0.75, so the
         // height is 0.75 with 0.125 bars above and below.
         float aspectRatio = 16.0f/9.0f; 
-        float windowAspect = (float)Screen.width / (float)Screen.height; 
+        float windowAspect = (float)Screen.width / Screen.height; 
         float scaleheight = windowAspect / aspectRatio;
 
         Camera camera = GetComponent<Camera>();

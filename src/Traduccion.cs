@@ -105,7 +105,7 @@ public class Traduccion : MonoBehaviour {
 
     public void CambiarIdioma()
     {
-        idioma = (idiomas)(int)listaIdiomas.value;
+        idioma = (idiomas)listaIdiomas.value;
     }
 
 }
