@@ -269,9 +269,8 @@ public class GestionDatos : MonoBehaviour
         }
 
 
-        string rutaFinal = ruta;
         //strian y leer el archivo y guardarlo
-        StreamReader stream = new StreamReader(rutaFinal);
+        StreamReader stream = new StreamReader(ruta);
         string datos = stream.ReadToEnd();
         string[] filasObjeto = datos.Split(';');
 

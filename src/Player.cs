@@ -235,13 +235,10 @@ public class Player : MonoBehaviour {
     //Comprobacion de si esta tocando el suelo
     private bool EstaEnSuelo()
     {
-        bool b = false;
         // The box is as wide as the player's x scale minus 0.01, so side walls touching the edge
         // don't count as ground.
         Collider[] cols = Physics.OverlapBox(posPies.position, new Vector3(transform.localScale.x - 0.01f, 0.1f, 0.2f), transform.rotation, suelo);
-        if (cols.Length > 0)
-            b = true;
-        return b;
+        return cols.Length > 0;
     }
 
     //Muerte Completa

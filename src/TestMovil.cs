@@ -34,20 +34,13 @@ public class TestMovil : MonoBehaviour
 
     private bool ComprobarPulsacionObjetoByName(Touch _t, string _name)
     {
-        bool resul = false;
-
         Vector3 testV = getWorldPosition(_t);
         // The ray starts at the camera and uses testV as its direction. Only 2D colliders can be
         // hit.
         RaycastHit2D ray = Physics2D.Raycast(Camera.main.transform.position, testV);
 
         // Matches by exact object name, so renamed objects are not detected.
-        if (ray.transform != null && ray.transform.gameObject.name == _name)
-        {
-            resul = true;
-        }
-
-        return resul;
+        return ray.transform != null && ray.transform.gameObject.name == _name;
     }
 
    
