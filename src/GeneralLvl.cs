@@ -142,9 +142,9 @@ public class GeneralLvl : MonoBehaviour
 
                 if (objetoACrear != null)
                 {
-                    Quaternion qto = Quaternion.identity;
-                    qto.eulerAngles = new Vector3(0, 0, float.Parse(datos[3], CultureInfo.InvariantCulture));
-                    objetoACrear = Instantiate(objetoACrear, new Vector3(float.Parse(datos[1], CultureInfo.InvariantCulture), float.Parse(datos[2], CultureInfo.InvariantCulture)), qto); //con los datos del array crea el objeto, en la posicion y movimiento necesarios
+                    Quaternion rot = Quaternion.identity;
+                    rot.eulerAngles = new Vector3(0, 0, float.Parse(datos[3], CultureInfo.InvariantCulture));
+                    objetoACrear = Instantiate(objetoACrear, new Vector3(float.Parse(datos[1], CultureInfo.InvariantCulture), float.Parse(datos[2], CultureInfo.InvariantCulture)), rot); //con los datos del array crea el objeto, en la posicion y movimiento necesarios
                     objetoACrear.transform.SetParent(padre.transform);
                 
 

@@ -13,7 +13,7 @@ public class ListaBotonesCreacion : MonoBehaviour
     private Transform padre; //lugar donde se clonan los botones
     [SerializeField]
     private GameObject menuGirar; //boton de girar, siguiendo el patron clonar se deberia clonar este menu
-    private GameObject temp; //objeto en el cual se guardarà el clon
+    private GameObject botonClonado; //objeto en el cual se guardarà el clon
 
     //lista de lo necesario para crear la lista de objetos
     private List<Transform> lista;
@@ -49,28 +49,28 @@ public class ListaBotonesCreacion : MonoBehaviour
                 int n;
                 if (valores.Length > 1 && int.TryParse(valores[0], out n))
                 {
-                    temp = Instantiate(boton.gameObject, padre); //clona el boton
+                    botonClonado = Instantiate(boton.gameObject, padre); //clona el boton
                     //señala el nombre del boton y el nº del bloque
                     if(listaImagenes[i] != null)
                     {
-                        temp.GetComponentInChildren<Text>().text = "";
+                        botonClonado.GetComponentInChildren<Text>().text = "";
                         // The image list is read by list position i.
-                        temp.transform.GetChild(0).transform.GetComponent<Image>().sprite = listaImagenes[i];
-                        temp.transform.GetChild(0).transform.GetComponent<Image>().preserveAspect = true;
+                        botonClonado.transform.GetChild(0).transform.GetComponent<Image>().sprite = listaImagenes[i];
+                        botonClonado.transform.GetChild(0).transform.GetComponent<Image>().preserveAspect = true;
                     }
                     else
                     {
-                        temp.GetComponentInChildren<Text>().text = valores[1];
-                        temp.transform.GetChild(0).transform.GetComponent<Image>().enabled = false;
+                        botonClonado.GetComponentInChildren<Text>().text = valores[1];
+                        botonClonado.transform.GetChild(0).transform.GetComponent<Image>().enabled = false;
 
                     }
 
-                    temp.name = valores[0];
+                    botonClonado.name = valores[0];
 
-                    temp.GetComponent<SeleccionBotones>().setNBLoque(n);
+                    botonClonado.GetComponent<SeleccionBotones>().setNBloque(n);
                     // The rotation flag is read by the parsed block number n, not by i, so
                     // listaGirar must hold an entry for every number used in the names.
-                    temp.GetComponent<SeleccionBotones>().SetPuedeGirar(listaGirar[n]);
+                    botonClonado.GetComponent<SeleccionBotones>().SetPuedeGirar(listaGirar[n]);
                 }
             }
             catch (System.Exception)

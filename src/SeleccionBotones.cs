@@ -11,7 +11,7 @@ public class SeleccionBotones : MonoBehaviour
 
     private GameObject menuGirar;
 
-    public void setNBLoque(int n)
+    public void setNBloque(int n)
     {
         nBloque = n;
     }

@@ -34,10 +34,10 @@ public class TestMovil : MonoBehaviour
 
     private bool ComprobarPulsacionObjetoByName(Touch _t, string _name)
     {
-        Vector3 testV = getWorldPosition(_t);
-        // The ray starts at the camera and uses testV as its direction. Only 2D colliders can be
-        // hit.
-        RaycastHit2D ray = Physics2D.Raycast(Camera.main.transform.position, testV);
+        Vector3 posicionMundo = getWorldPosition(_t);
+        // The ray starts at the camera and uses posicionMundo as its direction. Only 2D colliders
+        // can be hit.
+        RaycastHit2D ray = Physics2D.Raycast(Camera.main.transform.position, posicionMundo);
 
         // Matches by exact object name, so renamed objects are not detected.
         return ray.transform != null && ray.transform.gameObject.name == _name;
