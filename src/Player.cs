@@ -317,7 +317,7 @@ public class Player : MonoBehaviour {
             case estadoPlayer.idle:
                 playerAnimator.SetInteger(Config.nAnimacion, 0);
                 // Idle zeroes all velocity, including y, so the body sits still on the ground.
-                rb.velocity = new Vector3(0, 0, 0);
+                rb.velocity = Vector3.zero;
                 break;
             
             //Estas en Caminando

@@ -5,6 +5,6 @@ public class PlayerRespawn : MonoBehaviour
 
     void SimpleDie() {
         // Places the player on MoverRespawn's current checkpoint; the zero offset adds nothing.
-        transform.position = MoverRespawn.currentRespawn.transform.position + new Vector3(0, 0, 0);
+        transform.position = MoverRespawn.currentRespawn.transform.position + Vector3.zero;
     }
 }
