@@ -2,8 +2,4 @@ using UnityEngine;
 
 public class ControlesMovil : MonoBehaviour
 {
-
-    public ControlesMovil()
-    {
-    }
 }
